@@ -343,11 +343,9 @@ public class Player : MonoBehaviour
         itemsound.Play();
         StartCoroutine(getTip());
     }
-    /// <summary>
-    /// getWatert is not shown here, only hidden after msgTime.
-    /// </summary>
     public void gw()
     {
+        getWatert.SetActive(true);
         StartCoroutine(getWater());
     }
     
