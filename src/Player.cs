@@ -282,7 +282,7 @@ public class Player : MonoBehaviour
     /// Opens the dialogue box with one portrait: 0 flowerMan, 1 ccman, 2 boss; other values show
     /// none.
     /// </summary>
-    public void OpenTalkBox(int a)
+    public void OpenTalkBox(int portrait)
     {
         Debug.Log("OpenTalkBox");
 
@@ -296,16 +296,16 @@ public class Player : MonoBehaviour
 
         tbc.gameObject.SetActive(true);
         
-        if (a == 0)  //꽃 할머니
+        if (portrait == 0)  //꽃 할머니
         {
             tbc.flowerMan.gameObject.SetActive(true);
         }
-        if (a == 1)  //죄인
+        if (portrait == 1)  //죄인
         {
             tbc.ccman.gameObject.SetActive(true);
         }
 
-        if (a == 2)  //보스
+        if (portrait == 2)  //보스
         {
             tbc.boss.gameObject.SetActive(true);
         }
